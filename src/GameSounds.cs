@@ -1,0 +1,10 @@
+public enum GameSounds {
+	GAME_BG,
+	BUBBLE_BURST,
+	BUTTON_CLICK,
+	MENU_BG,
+	LOSE_LIFE,
+	GAME_OVER,
+	COLLECT_10,
+	COLLECT_5
+}

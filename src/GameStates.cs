@@ -1,0 +1,9 @@
+public enum GameStates {
+	MainMenu,
+	InGame,
+	Paused,
+	LevelSelect,
+	GameOver,
+	HighScore,
+	Stopped
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The level panel's script.
+/// </summary>
+public class LevelObject : MonoBehaviour {
+}

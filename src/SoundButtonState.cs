@@ -1,0 +1,4 @@
+public enum SoundButtonState {
+	SoundOn,
+	SoundOff
+}
