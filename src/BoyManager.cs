@@ -94,8 +94,15 @@ public class BoyManager : MonoBehaviour
         return l_boyAnimState;
     }
 
+    /// <summary>
+    /// Moves a boy in BlowStart on to Blowing, as the end of the BlowStart animation would.
+    /// </summary>
     public void UpdateBoyManager()
     {
+        if (GetBoyAnimationState() == BoyAnimStates.BlowStart)
+        {
+            PlayBoyAnimation(BoyAnimStates.Blowing);
+        }
     }
 
 

@@ -75,6 +75,8 @@ public class BubbleManager : MonoBehaviour {
 		// Cancelling first keeps a restart from stacking a second spawn timer on top of the first.
 		CancelInvoke ("InitBubbles");
 		InvokeRepeating ("InitBubbles", LevelSelect.GetInstance ().currentLevelInfo.BubbleStartSpawnTime, LevelSelect.GetInstance ().currentLevelInfo.BubbleSpawnTime);
+		CancelInvoke ("LevelTimeUp");
+		Invoke ("LevelTimeUp", LevelSelect.GetInstance ().currentLevelInfo.LevelTime);
 		BubbleTimer = Time.time;
 		MainDirector.currentGameState = GameStates.InGame;
 		GameState = 1;
@@ -173,6 +175,15 @@ public class BubbleManager : MonoBehaviour {
 		
 	}
 	
+	/// <summary>
+	/// The level's time has run out: the round stops.
+	/// </summary>
+	private void LevelTimeUp()
+	{
+		MainDirector.currentGameState = GameStates.Stopped;
+		TimeUp();
+	}
+
 	private void TimeUp()
 	{
 		switch (BoyManager.GetInstance().g_currentBoyAnimState) {
@@ -283,6 +294,7 @@ public class BubbleManager : MonoBehaviour {
 		}
 		Debug.Log ("CancelInvoke : ");
 		CancelInvoke ("InitBubbles");
+		CancelInvoke ("LevelTimeUp");
 	}
 
 	public void StopGame()
