@@ -108,6 +108,7 @@ public class GameTests
 	{
 		Run("press Play", "wait 3");
 		Bubble l_bubble = LiveBubbles().First();
+		l_bubble.DisablePowerUps();
 		Assert.Equal("", Run("tap " + l_bubble.gameObject.GetInstanceID()));
 		Assert.False(l_bubble.IsAlive);
 		Assert.Contains("text \"1\"", Line("Score"));
