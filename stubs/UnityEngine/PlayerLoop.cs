@@ -85,30 +85,35 @@ namespace UnityEngine
 				Broadcast("FixedUpdate");
 			}
 			Broadcast("Update");
-			foreach (Invocation l_invoke in g_invokes.ToArray())
+			RunDue(g_invokes, l_invoke =>
 			{
-				if (g_invokes.Contains(l_invoke) && l_invoke.g_dueTime <= g_time + 1e-6 && IsRunning(l_invoke.g_behaviour))
+				if (l_invoke.g_repeatRate > 0)
 				{
-					if (l_invoke.g_repeatRate > 0)
-					{
-						l_invoke.g_dueTime += l_invoke.g_repeatRate;
-					}
-					else
-					{
-						g_invokes.Remove(l_invoke);
-					}
-					Send(l_invoke.g_behaviour, l_invoke.g_methodName);
+					l_invoke.g_dueTime += l_invoke.g_repeatRate;
 				}
-			}
-			foreach (Invocation l_routine in g_coroutines.ToArray())
-			{
-				if (g_coroutines.Contains(l_routine) && l_routine.g_dueTime <= g_time + 1e-6 && IsRunning(l_routine.g_behaviour))
+				else
 				{
-					Step(l_routine);
+					g_invokes.Remove(l_invoke);
 				}
-			}
+				Send(l_invoke.g_behaviour, l_invoke.g_methodName);
+			});
+			RunDue(g_coroutines, Step);
 			Broadcast("LateUpdate");
 			g_keyDown = null;
+		}
+
+		/// <summary>
+		/// Runs each invoke or coroutine that is due, unless an earlier one in this frame cancelled it.
+		/// </summary>
+		static void RunDue(List<Invocation> l_pending, Action<Invocation> l_run)
+		{
+			foreach (Invocation l_invocation in l_pending.ToArray())
+			{
+				if (l_pending.Contains(l_invocation) && l_invocation.g_dueTime <= g_time + 1e-6 && IsRunning(l_invocation.g_behaviour))
+				{
+					l_run(l_invocation);
+				}
+			}
 		}
 
 		/// <summary>
