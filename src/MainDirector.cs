@@ -12,6 +12,10 @@ public class MainDirector : UnityEngine.MonoBehaviour
 
     public static GameStates currentGameState = GameStates.MainMenu;
 
+    private GameStates g_gameStateBeforePause = GameStates.MainMenu;
+
+    private float g_timeScaleBeforePause = 1;
+
     public static MainDirector GetInstance()
     {
         return instance;
@@ -143,19 +147,21 @@ public class MainDirector : UnityEngine.MonoBehaviour
     }
 
     /// <summary>
-    /// Returning from the background always restores full speed and the InGame state.
+    /// Returning from the background restores the speed and state from before it left.
     /// </summary>
     void OnApplicationPause(bool pauseStatus)
     {
         if(pauseStatus)
         {
+            g_gameStateBeforePause = currentGameState;
+            g_timeScaleBeforePause = UnityEngine.Time.timeScale;
             UnityEngine.Time.timeScale = 0;
             currentGameState = GameStates.Paused;
         }
         else
         {
-            UnityEngine.Time.timeScale = 1; 
-            currentGameState = GameStates.InGame;
+            UnityEngine.Time.timeScale = g_timeScaleBeforePause; 
+            currentGameState = g_gameStateBeforePause;
         }
     }
 

@@ -37,8 +37,8 @@ public class TouchAreaManager : MonoBehaviour {
 		g_touchAreaCanvas.GetComponent<Animator> ().SetBool ("DisableText", false);
 	}
 	public void DisableAnimationAfterDelay() {
-		// Each call starts another coroutine, so the text hides 5 s after the earliest call that
-		// is still running.
+		// Each call restarts the coroutine, so the text hides 5 s after the latest call.
+		StopCoroutine("DisableAnimation");
 		StartCoroutine("DisableAnimation");
 	}
 

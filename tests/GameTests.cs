@@ -329,11 +329,16 @@ public class GameTests
 	{
 		Run("wait 1");
 		Assert.Contains("offset (0.04, 0)", Line("Streak"));
+		Run("background", "foreground");
+		Assert.Equal(GameStates.MainMenu, MainDirector.currentGameState);
 		Run("press Play", "background", "wait 1");
 		Assert.Equal(GameStates.Paused, MainDirector.currentGameState);
 		Assert.Contains("offset (0.04, 0)", Line("Streak"));
 		Run("foreground", "wait 1");
 		Assert.Equal(GameStates.InGame, MainDirector.currentGameState);
 		Assert.Contains("offset (0.08, 0)", Line("Streak"));
+		Run("press Pause", "background", "foreground");
+		Assert.Equal(GameStates.Paused, MainDirector.currentGameState);
+		Assert.Equal(0, UnityEngine.Time.timeScale);
 	}
 }
