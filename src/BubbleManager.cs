@@ -417,7 +417,7 @@ public class BubbleManager : MonoBehaviour {
 		BubbleInitPos = PositionPrefab.transform.localPosition;
 		for (int i = 0; i < BubbleArray.Length; i++) {
 			
-			BubbleArray[i] = Instantiate(BubblePrefab, Vector3.zero, Quaternion.identity) as GameObject;
+			BubbleArray[i] = Instantiate(BubblePrefab, Vector3.zero, Quaternion.identity);
 		}
 		// This is to hide all the instantiated bubbles
 		HideBubbles();

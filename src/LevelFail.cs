@@ -25,7 +25,7 @@ public class LevelFail : MonoBehaviour
 
 	public void InitLevelFail()
 	{
-		LevelFailObject = (GameObject) Instantiate(LevelFailPrefab, new Vector3(0f, 1f, 0f), Quaternion.identity);
+		LevelFailObject = Instantiate(LevelFailPrefab, new Vector3(0f, 1f, 0f), Quaternion.identity);
 	}
 
 	public void DestroyLevelFail()

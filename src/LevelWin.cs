@@ -58,7 +58,7 @@ public class LevelWin : MonoBehaviour
 
 	public void InitLevelWin()
 	{
-		LevelWinObject = (GameObject) Instantiate(LevelWinPrefab, new Vector3(0f, 1f, 0f), Quaternion.identity);
+		LevelWinObject = Instantiate(LevelWinPrefab, new Vector3(0f, 1f, 0f), Quaternion.identity);
 	}
 
 	public void DestroyLevelWin()

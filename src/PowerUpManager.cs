@@ -42,7 +42,7 @@ public class PowerUpManager : MonoBehaviour {
 			 obj=PowerUp10;
 		}
 		
-		g_score[g_count]=Instantiate(obj,l_pos,Quaternion.identity) as GameObject;
+		g_score[g_count]=Instantiate(obj,l_pos,Quaternion.identity);
 		
 		// Moves g_count to the first empty slot of the 10; if every slot is filled, g_count keeps
 		// its old value.
