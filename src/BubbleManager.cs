@@ -324,8 +324,7 @@ public class BubbleManager : MonoBehaviour {
 			// velocity then adds the increment: 5 + -1.5 gives an x of 3.5.
 			int velocity = (int)Random.Range(LevelSelect.GetInstance().currentLevelInfo.BubbleVelocity.x, LevelSelect.GetInstance().currentLevelInfo.BubbleVelocity.y);
 			float life = (int)Random.Range(LevelSelect.GetInstance().currentLevelInfo.BubbleLife.x, LevelSelect.GetInstance().currentLevelInfo.BubbleLife.y);
-			float totalbubbleVelocity = velocity + g_bubbleVelocityIncrement;
-			BubbleVelocity.x = totalbubbleVelocity;
+			BubbleVelocity.x = velocity + g_bubbleVelocityIncrement;
 			// The integer overload of Random.Range excludes the max, so y is -10 to 9.
 			BubbleVelocity.y = Random.Range (-10, 10);
 			int powerUpValue = GetPowerUpValue ();
