@@ -89,7 +89,7 @@ public class SoundManager : MonoBehaviour {
 
 	public AudioClip GetAudioClip(GameSounds l_sound)
 	{
-		AudioClip g_activeAudioClip = new AudioClip();
+		AudioClip l_activeAudioClip = new AudioClip();
 		if(g_audioClips==null)
 		{
 			return null;
@@ -100,33 +100,33 @@ public class SoundManager : MonoBehaviour {
 		switch(l_sound)
 		{
 		case GameSounds.GAME_BG:
-			g_activeAudioClip=g_audioClips[0];
+			l_activeAudioClip=g_audioClips[0];
 			break;
 		case GameSounds.BUBBLE_BURST:
-			g_activeAudioClip=g_audioClips[1];
+			l_activeAudioClip=g_audioClips[1];
 			break;
 		case GameSounds.BUTTON_CLICK:
-			g_activeAudioClip=g_audioClips[2];
+			l_activeAudioClip=g_audioClips[2];
 			break;
 		case GameSounds.MENU_BG:
-			g_activeAudioClip=g_audioClips[3];
+			l_activeAudioClip=g_audioClips[3];
 			break;
 		case GameSounds.LOSE_LIFE:
-			g_activeAudioClip=g_audioClips[4];
+			l_activeAudioClip=g_audioClips[4];
 			break;
 		case GameSounds.GAME_OVER:
-			g_activeAudioClip=g_audioClips[5];
+			l_activeAudioClip=g_audioClips[5];
 			break;
 		case GameSounds.COLLECT_10:
-			g_activeAudioClip=g_audioClips[6];
+			l_activeAudioClip=g_audioClips[6];
 			break;
 		case GameSounds.COLLECT_5:
-			g_activeAudioClip=g_audioClips[7];
+			l_activeAudioClip=g_audioClips[7];
 			break;
 		default:
 			break;
 		}
-		return g_activeAudioClip;
+		return l_activeAudioClip;
 	}
 
 }
